@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UI;
 using DG.Tweening;
-using TMPro;
 
 
 public class ContentButton : MonoBehaviour

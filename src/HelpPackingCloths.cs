@@ -6,9 +6,7 @@ using DG.Tweening;
 using EduUtils.Events;
 using EduUtils.GameUtil;
 using EduUtils.Interface;
-using EduUtils.Platform.Android;
 using EduUtils.Sound;
-using EduUtils.Utilities;
 using EduUtils.Visual;
 using Random = UnityEngine.Random;
 

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
-using SelbeRio.GameUtil;
-using SelbeRio.Events;
-using SelbeRio.Sound;
-using SelbeRio.Visual;
-using SelbeRio.Data;
-using SelbeRio.Interface;
+using EduUtils.GameUtil;
+using EduUtils.Events;
+using EduUtils.Sound;
+using EduUtils.Visual;
+using EduUtils.Interface;
 
 /// <summary>
 /// Two-step round: the child first says whether a sentence means like or dislike, then taps the

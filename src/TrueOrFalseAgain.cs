@@ -1,4 +1,3 @@
-using Assets.Scripts.ev;
 using DG.Tweening;
 using EduUtils;
 using EduUtils.Events;
