@@ -37,7 +37,7 @@ namespace Example
                     return 0;
                 }
                 Console.WriteLine("You see: " + string.Join(" | ", Scene.Pictures().Select(Scene.Shows)));
-                Console.WriteLine("You can click: " + string.Join(" | ", Scene.Clickable().Select(Scene.Shows)));
+                Console.WriteLine("You can click: " + string.Join(" | ", Scene.Clickable().Where(Scene.Visible).Select(Scene.Shows)));
                 if ((line = Console.ReadLine()) == null)
                     return 0;
                 if (!Scene.Click(line.Trim()))

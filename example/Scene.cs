@@ -125,15 +125,25 @@ namespace Example
             Host.Objects.Where(go => go.activeInHierarchy &&
                 (go.GetComponent<MouseEventSystem>() != null || go.GetComponent<SequenceMouseEvent>() != null));
 
-        /// The active object sequences that are not clickable: the pictures and words on screen.
+        /// The object sequences on screen that are not clickable: the pictures and words.
         public static IEnumerable<GameObject> Pictures() =>
-            Host.Objects.Where(go => go.activeInHierarchy && go.GetComponent<ObjectSequence>() != null).Except(Clickable());
+            Host.Objects.Where(go => go.GetComponent<ObjectSequence>()?.CurrentChild is GameObject child && Visible(child))
+                .Except(Clickable());
 
-        /// What a clickable object shows: an ObjectSequence its current child.
+        /// What a clickable object shows: an ObjectSequence its current child, unless that is hidden.
         public static string Shows(GameObject go)
         {
-            var seq = go.GetComponent<ObjectSequence>();
-            return seq == null ? go.name : go.name + ": " + seq.CurrentChild.name;
+            GameObject child = go.GetComponent<ObjectSequence>()?.CurrentChild;
+            return child == null ? go.name : go.name + ": " + (Visible(child) ? child.name : "(hidden)");
+        }
+
+        /// Active, not shrunk away and not faded out, nor any of its parents.
+        public static bool Visible(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+                if (t.localScale.x < 0.1f || t.GetComponent<SpriteRenderer>()?.color.a < 0.1f)
+                    return false;
+            return go.activeInHierarchy;
         }
 
         /// Clicks the active clickable object of that name; false when there is none.

@@ -209,6 +209,7 @@ public class FamilyTree : StarsMainGameScript<uint>
 
                 StopCoroutine(startBlinking);
                 // The coroutine may stop mid-fade, so the frame is forced back to full opacity.
+                currentCadruRenderer.DOKill();
                 currentCadruRenderer.DOFade(1f, 0.01f).SetEase(Ease.Linear);
 
                 rightSideCadreParents[rightImageIndex].gameObject.SetActive(false);
