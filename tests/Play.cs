@@ -39,4 +39,30 @@ public static class Play
 
     /// How often the line was logged since the game started.
     public static int Logged(string line) => Log.ToString().Split(Environment.NewLine).Count(l => l == line);
+
+    /// The rest of the last logged clip line that starts with the prefix: "5 bag" for "♪ say 5 bag".
+    public static string LastVoice(string prefix = "say ") =>
+        Log.ToString().Split(Environment.NewLine).Last(l => l.StartsWith("♪ " + prefix)).Substring(("♪ " + prefix).Length);
+
+    /// Starts the game, clicks one wrong pick, then the right picks, asserting the bad and good clicks and the stars.
+    public static void WrongThenRight(string game, Func<string> wrong, Func<string> right, int rights, int stars,
+        string unchangedByWrong = null, Action beforeEachRight = null, Action afterEachRight = null)
+    {
+        Scene scene = Start(game);
+        string shown = unchangedByWrong == null ? null : Shown(unchangedByWrong);
+        Click(wrong());
+        Assert.Equal(1, Logged("Bad click!"));
+        if (unchangedByWrong != null)
+            Assert.Equal(shown, Shown(unchangedByWrong));
+        for (int i = 1; i <= rights; i++)
+        {
+            Assert.Null(scene.Stars);
+            beforeEachRight?.Invoke();
+            Click(right());
+            Assert.Equal(i, Logged("Good click!"));
+            afterEachRight?.Invoke();
+        }
+        Assert.Equal(1, Logged("Bad click!"));
+        Assert.Equal(stars, scene.Stars);
+    }
 }

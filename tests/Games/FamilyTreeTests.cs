@@ -9,9 +9,8 @@ public class FamilyTreeTests
         var scene = Play.Start("FamilyTree");
         string[] side = { "A", "B", "C", "D" };
         // The asked slot is the one the last voice names, e.g. "♪ say 5 father".
-        string Said() => Play.Log.ToString().Split('\n').Last(l => l.StartsWith("♪ say ")).Substring(6).TrimEnd();
-        string Pick(string kind) => side.Select(r => kind + " " + r).Single(n => Play.Shown(n) == kind + " " + Said());
-        Play.Click(side.Select(r => "picture " + r).First(n => Play.Shown(n) != "picture " + Said()));
+        string Pick(string kind) => side.Select(r => kind + " " + r).Single(n => Play.Shown(n) == kind + " " + Play.LastVoice());
+        Play.Click(side.Select(r => "picture " + r).First(n => Play.Shown(n) != "picture " + Play.LastVoice()));
         Assert.Equal(1, Play.Logged("Bad click!"));
         for (int i = 1; i <= 4; i++)
         {

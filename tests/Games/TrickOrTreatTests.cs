@@ -6,17 +6,7 @@ public class TrickOrTreatTests
     [Fact]
     public void WrongPickIsRejectedThenSixRightPicksEndWithFiveStars()
     {
-        var scene = Play.Start("TrickOrTreat");
         string Asked() => Play.Shown("answer").Substring("answer ".Length);
-        Play.Click(Asked() == "bat" ? "ghost" : "bat");
-        Assert.Equal(1, Play.Logged("Bad click!"));
-        for (int i = 0; i < 6; i++)
-        {
-            Assert.Null(scene.Stars);
-            Play.Click(Asked());
-            Assert.Equal(i + 1, Play.Logged("Good click!"));
-        }
-        Assert.Equal(1, Play.Logged("Bad click!"));
-        Assert.Equal(5, scene.Stars);
+        Play.WrongThenRight("TrickOrTreat", () => Asked() == "bat" ? "ghost" : "bat", Asked, 6, 5);
     }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 public class TrueOrFalseTests
@@ -7,17 +6,7 @@ public class TrueOrFalseTests
     [Fact]
     public void WrongJudgementLosesTheFirstStarAndSevenQuestionsEndTheGame()
     {
-        var scene = Play.Start("TrueOrFalse");
-        string Right() => Play.Log.ToString().Split('\n').Last(l => l.StartsWith("♪ say")).TrimEnd().EndsWith(": true") ? "true" : "false";
-        Play.Click(Right() == "true" ? "false" : "true");
-        Assert.Equal(1, Play.Logged("Bad click!"));
-        for (int i = 0; i < 6; i++)
-        {
-            Assert.Null(scene.Stars);
-            Play.Click(Right());
-            Assert.Equal(i + 1, Play.Logged("Good click!"));
-        }
-        Assert.Equal(1, Play.Logged("Bad click!"));
-        Assert.Equal(6, scene.Stars);
+        string Right() => Play.LastVoice().EndsWith(": true") ? "true" : "false";
+        Play.WrongThenRight("TrueOrFalse", () => Right() == "true" ? "false" : "true", Right, 6, 6);
     }
 }
