@@ -5,10 +5,10 @@ namespace Example
 {
     public static partial class Games
     {
-        /// Clip i is a statement about person i / 2, true for even i; its name tells the answer.
+        /// Clip i is a statement about person i / 2, true for even i, as the person's picture shows.
         public static void TrueOrFalse(Scene s)
         {
-            string[] people = { "Tom", "Anna", "Grandpa" };
+            string[] people = { "Tom with a dog, happy", "Anna eating apples, short", "Grandpa in glasses, old" };
             string[] statements = { "Tom has a dog", "Tom is sad", "Anna likes apples", "Anna is tall",
                 "Grandpa wears glasses", "Grandpa is young" };
             var persons = Seq("persons", people.Select((p, k) => $"person {k} {p}"), y: 1);
@@ -18,7 +18,7 @@ namespace Example
             var relisten = Button("relisten", x: 6, y: -3);
             s.Add<global::TrueOrFalse>(g =>
             {
-                g._clips = Clips(statements.Select((t, i) => $"say {i} {t}: {(i % 2 == 0 ? "true" : "false")}"));
+                g._clips = Clips(statements.Select((t, i) => $"say {i} {t}"));
                 g.correctAnswers = statements.Select((t, i) =>
                     new global::TrueOrFalse.CorrectAnswers { personIndex = i / 2, trueOrFalse = i % 2 == 0 }).ToArray();
                 g.persons = persons;

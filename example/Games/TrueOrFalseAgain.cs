@@ -5,7 +5,7 @@ namespace Example
 {
     public static partial class Games
     {
-        /// Clip i is a statement about picture i, true for even i; its name tells the answer.
+        /// Clip i is a statement about picture i, true for even i.
         public static void TrueOrFalseAgain(Scene s)
         {
             string[] things = { "a cat", "a dog", "a red ball", "a tall tree", "two apples", "a blue car" };
@@ -17,7 +17,7 @@ namespace Example
             var relisten = Button("relisten", x: 6, y: -3);
             s.Add<global::TrueOrFalseAgain>(g =>
             {
-                g._clips = Clips(said.Select((t, i) => $"say {i} {t}: {(i % 2 == 0 ? "true" : "false")}"));
+                g._clips = Clips(said.Select((t, i) => $"say {i} {t}"));
                 g.trueOrFalse = said.Select((t, i) => i % 2 == 0).ToArray();
                 g.image = image;
                 g.goodButton = good;

@@ -5,8 +5,8 @@ public class RobertsTimetableTests
     [Fact]
     public void WrongPressEndsItsQuestionThenSixRightPressesEndWithSixStars()
     {
-        // The sentence tells whether it is true ("says 2 true").
-        string Right() => Play.Shown("sentence").EndsWith("true") ? "true" : "false";
+        // Sentence i is true for even i ("says i Robert has ...").
+        string Right() => int.Parse(Play.Shown("sentence").Split(' ')[1]) % 2 == 0 ? "true" : "false";
         Play.WrongThenRight("RobertsTimetable", () => Right() == "true" ? "false" : "true", Right, 6, 6);
     }
 }

@@ -2,11 +2,11 @@ using Xunit;
 
 public class TrueOrFalseTests
 {
-    // Each statement clip's name ends with its truth: "say i ...: true" or ": false".
+    // Statement i is true for even i ("say i ...").
     [Fact]
     public void WrongJudgementLosesTheFirstStarAndSevenQuestionsEndTheGame()
     {
-        string Right() => Play.LastVoice().EndsWith(": true") ? "true" : "false";
+        string Right() => int.Parse(Play.LastVoice().Split(' ')[0]) % 2 == 0 ? "true" : "false";
         Play.WrongThenRight("TrueOrFalse", () => Right() == "true" ? "false" : "true", Right, 6, 6);
     }
 }
