@@ -6,8 +6,8 @@ public class ListenAndChooseTests
     [Fact]
     public void WrongAnswerIsRejectedThenSixRightAnswersEndWithFiveStars()
     {
-        // The voice names the prompt ("♪ say 3"); its right answer shows "3 right".
-        string Right() => new[] { "answer A", "answer B", "answer C" }.First(a => Play.Shown(a) == Play.LastVoice() + " right");
+        // The voice names the word ("♪ say 3 bird"); its right answer shows "picture bird".
+        string Right() => new[] { "answer A", "answer B", "answer C" }.First(a => Play.Shown(a) == "picture " + Play.LastVoice().Split(' ')[1]);
         Play.WrongThenRight("ListenAndChoose", () => Right() == "answer A" ? "answer B" : "answer A", Right, 6, 5);
     }
 }
