@@ -56,13 +56,9 @@ namespace UnityEngine
         }
     }
 
-    public class Renderer : Component
+    public sealed class SpriteRenderer : Component
     {
         public string sortingLayerName = "Default";
-    }
-
-    public sealed class SpriteRenderer : Renderer
-    {
         public Color color = Color.white;
         public Sprite sprite;
 

@@ -48,7 +48,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => other is Object o ? this == o : false;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;

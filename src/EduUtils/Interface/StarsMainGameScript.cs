@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace EduUtils.Interface
@@ -11,13 +12,8 @@ namespace EduUtils.Interface
     /// </summary>
     public class StarsMainGameScript<T> : MonoBehaviour
     {
-        private class Question
-        {
-            public readonly List<T> answers = new List<T>();
-            public bool firstAnswerCorrect;
-        }
-
-        private readonly List<Question> questions = new List<Question>();
+        /// <summary>Per question, whether its first answer was right; null while it has none.</summary>
+        private readonly List<bool?> firstAnswers = new List<bool?>();
 
         /// <summary>Raised by die() with the number of stars earned.</summary>
         public event Action<int> GameEnded;
@@ -25,39 +21,23 @@ namespace EduUtils.Interface
         /// <summary>Opens a new question; later answers belong to it.</summary>
         public void RegisterQuestion()
         {
-            questions.Add(new Question());
+            firstAnswers.Add(null);
         }
 
-        /// <summary>Records an answer to the open question.</summary>
+        /// <summary>Records an answer to the open question; only its first answer counts.</summary>
         public void RegisterAnswer(T answer, bool correct)
         {
-            if (questions.Count == 0)
-            {
-                Debug.LogError("RegisterAnswer called before RegisterQuestion; answer ignored.");
-                return;
-            }
-
-            Question question = questions[questions.Count - 1];
-            if (question.answers.Count == 0)
-                question.firstAnswerCorrect = correct;
-            question.answers.Add(answer);
+            if (firstAnswers.Count > 0 && firstAnswers[firstAnswers.Count - 1] == null)
+                firstAnswers[firstAnswers.Count - 1] = correct;
         }
 
         /// <summary>Ends the game: counts and logs the stars, then raises GameEnded.</summary>
         public void die()
         {
-            int stars = 0;
-            foreach (Question question in questions)
-            {
-                if (question.answers.Count > 0 && question.firstAnswerCorrect)
-                    stars++;
-            }
-
-            Debug.Log("Stars: " + stars + " of " + questions.Count);
-
-            Action<int> handler = GameEnded;
-            if (handler != null)
-                handler(stars);
+            int stars = firstAnswers.Count(first => first == true);
+            Debug.Log("Stars: " + stars + " of " + firstAnswers.Count);
+            if (GameEnded != null)
+                GameEnded(stars);
         }
     }
 }

@@ -7,15 +7,12 @@ namespace EduUtils.Sound
     /// </summary>
     public class SoundClip
     {
-        /// <summary>The group it was added to, e.g. VOICE or SFX.</summary>
-        private readonly string group;
         private readonly AudioSource source;
         private readonly SoundWatcher watcher;
         private AudibleSound current;
 
-        internal SoundClip(string group, AudioSource source, SoundWatcher watcher)
+        internal SoundClip(AudioSource source, SoundWatcher watcher)
         {
-            this.group = group;
             this.source = source;
             this.watcher = watcher;
         }

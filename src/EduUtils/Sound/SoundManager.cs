@@ -59,7 +59,7 @@ namespace EduUtils.Sound
         {
             AudioSource source = holder.AddComponent<AudioSource>();
             source.clip = clip;
-            SoundClip soundClip = new SoundClip(group, source, watcher);
+            SoundClip soundClip = new SoundClip(source, watcher);
             clips.Add(soundClip);
             return soundClip;
         }
