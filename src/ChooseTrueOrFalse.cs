@@ -28,7 +28,7 @@ public class ChooseTrueOrFalse : StarsMainGameScript<bool>
     public bool[] trueOrFalse;
 
     [SerializeField]
-    private int asked = -1;
+    private int asked = 0;
     public GameObject goodButton;
 
     public GameObject badButton;
@@ -139,7 +139,7 @@ public class ChooseTrueOrFalse : StarsMainGameScript<bool>
                 {
                     Debug.Log("Bad click!");
                     _badFXSoundclip.Play();
-                    RegisterAnswer(trueOrFalse[currentQuestionIndex], false);
+                    RegisterAnswer(!trueOrFalse[currentQuestionIndex], false);
                     // A wrong answer shrinks the pressed button to 0.01. The next DoAsk scales
                     // both buttons back to 1.
                     target.transform.DOScale(0.01f, moveTime).SetEase(Ease.Linear).OnComplete(() =>
@@ -163,7 +163,7 @@ public class ChooseTrueOrFalse : StarsMainGameScript<bool>
                 {
                     Debug.Log("Good click!");
                     _goodFXSoundclip.Play();
-                    RegisterAnswer(!trueOrFalse[currentQuestionIndex], true);
+                    RegisterAnswer(trueOrFalse[currentQuestionIndex], true);
                     target.transform.DOScale(1.5f, moveTime / 2).SetEase(Ease.Linear);
                     var fx = Instantiate(goodEffect, target.transform.position, Quaternion.identity);
                     // Set the event handler through code here

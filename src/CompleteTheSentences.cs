@@ -66,10 +66,12 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
     sentence.setCurrentChildIndex(currentSentenceIndex);
     sentenceCurrentChildRenderer = sentence.CurrentChild.GetComponent<UnityEngine.SpriteRenderer>();
     // The answer sequence for a sentence is indexed by that same sentence index, and it stays
-    // hidden until the correct picture is clicked.
+    // hidden until the correct picture is clicked. A sentence asked again had its answer faded out
+    // at the end of its last round, so it is faded back in while hidden.
     answers[currentSentenceIndex].setCurrentChildIndex(currentSentenceIndex);
     if (answers[currentSentenceIndex].gameObject.activeSelf)
       answers[currentSentenceIndex].gameObject.SetActive(false);
+    answers[currentSentenceIndex].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>().DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
     // Only three picture slots are filled; images must hold exactly three entries for the offsets
     // below.
     correctImageIndex = UnityEngine.Random.Range(0, 3);

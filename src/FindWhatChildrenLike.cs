@@ -42,8 +42,8 @@ public class FindWhatChildrenLike : StarsMainGameScript<int>
     private int currentAnswerIndex, currentChildIndex;
     private List<GameObject> alreadyClicked;
     /// <summary>
-    /// Entries are "child_answer", e.g. "2_1". They are never cleared, so each child can only be
-    /// asked twice in total; after that the loop in DoAsk never ends.
+    /// Entries are "child_answer", e.g. "2_1". A child's two entries are cleared when it is drawn
+    /// with both used, so it can be asked again.
     /// </summary>
     private List<string> usedIndexCombinations = new List<string>();
 
@@ -92,6 +92,9 @@ public class FindWhatChildrenLike : StarsMainGameScript<int>
 
         lastChildIndex = currentChildIndex;
         child.setCurrentChildIndex(currentChildIndex);
+
+        if (usedIndexCombinations.Contains(currentChildIndex + "_0") && usedIndexCombinations.Contains(currentChildIndex + "_1"))
+            usedIndexCombinations.RemoveAll(combination => combination.StartsWith(currentChildIndex + "_"));
 
         do
         {

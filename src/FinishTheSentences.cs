@@ -153,14 +153,14 @@ public class FinishTheSentences : StarsMainGameScript<int>
                 {
                     canClick = false;
                     Debug.Log("Good click!");
+                    // StopAll cuts what still plays, such as the sentence, before the good effect.
+                    _sManager.StopAll();
                     _goodFXSoundclip.Play();
                     RegisterAnswer(imageIndex, true);
                     // good click particle effect
                     Instantiate(goodEffect, target.transform.position, Quaternion.identity);
                     target.transform.DOScale(1.3f, 0.5f).SetEase(Ease.Linear);
-                    // StopAll also cuts the good effect that just started. The next question waits
-                    // for the answer clip to finish.
-                    _sManager.StopAll();
+                    // The next question waits for the answer clip to finish.
                     answerSoundClips[currentImageIndex].Play().SoundComplete += SoundComplete;
                 }
                 else

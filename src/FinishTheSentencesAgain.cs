@@ -105,6 +105,7 @@ public class FinishTheSentencesAgain : StarsMainGameScript<int>
         {
             sentence.CurrentChild.transform.GetChild(0).gameObject.SetActive(true);
         }
+        sentence.CurrentChild.transform.GetChild(1).gameObject.SetActive(true);
 
         // Range with ints excludes the upper bound, so this is 0 or 1: the code assumes exactly
         // two answer slots.
@@ -146,6 +147,8 @@ public class FinishTheSentencesAgain : StarsMainGameScript<int>
 
                 answers[i].setCurrentChildIndex(sentenceHelpers[rnd].answerIndex);
             }
+            // An answer shown in a sentence earlier is offered again without its shown child.
+            answers[i].CurrentChild.transform.GetChild(0).gameObject.SetActive(false);
         }
         
         

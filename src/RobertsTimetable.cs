@@ -24,10 +24,10 @@ public class RobertsTimetable : StarsMainGameScript<bool>
 
     public int toAsk = 6;
     /// <summary>
-    /// Starts at -1 because DoAsk increments before asking, so the first question has asked == 0.
+    /// DoAsk increments before asking, so the first question has asked == 1.
     /// </summary>
     [SerializeField]
-    private int asked = -1;
+    private int asked = 0;
 
     public ObjectSequence sentence;
 
@@ -139,7 +139,7 @@ public class RobertsTimetable : StarsMainGameScript<bool>
                 Debug.Log("Bad click!");
                 _badFXSoundclip.Play();
 
-                RegisterAnswer(trueOrFalse[currentQuestionIndex], false);
+                RegisterAnswer(!trueOrFalse[currentQuestionIndex], false);
 
                 sentence.transform.DOMove(new Vector3(-17, sentence.transform.position.y, sentence.transform.position.z), moveTime).SetEase(Ease.Linear);
 
@@ -160,7 +160,7 @@ public class RobertsTimetable : StarsMainGameScript<bool>
                 Debug.Log("Good click!");
                 _goodFXSoundclip.Play();
 
-                RegisterAnswer(!trueOrFalse[currentQuestionIndex], true);
+                RegisterAnswer(trueOrFalse[currentQuestionIndex], true);
 
                 target.transform.DOScale(1, moveTime).SetEase(Ease.Linear);
 
@@ -184,8 +184,8 @@ public class RobertsTimetable : StarsMainGameScript<bool>
 
     private void CheckEnd ()
     {
-        // Because asked was raised at ask time, asked >= toAsk here means toAsk + 1 questions have
-        // been asked.
+        // Because asked was raised at ask time, asked >= toAsk here means toAsk questions have been
+        // asked.
         if (asked >= toAsk)
         {
             Debug.Log("END GAME GOOD!");

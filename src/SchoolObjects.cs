@@ -124,11 +124,11 @@ public class SchoolObjects : StarsMainGameScript<int>
                 Instantiate(goodEffect, target.transform.position, Quaternion.identity);
                 
                 // Fade, shrink and move all run 0.7 s, so the item reaches the bag already
-                // invisible.
+                // invisible; there it is hidden, so it cannot be tapped again.
                 target.GetComponent<SpriteRenderer>().DOFade(0, 0.7f).SetEase(Ease.Linear);
                 target.transform.DOScale(0.1f, 0.7f).SetEase(Ease.Linear);
                 
-                target.transform.DOMove(ghiozdanPosition.position, 0.7f).SetEase(Ease.Linear).OnComplete(delegate { GoodEffectDone() ; });
+                target.transform.DOMove(ghiozdanPosition.position, 0.7f).SetEase(Ease.Linear).OnComplete(delegate { target.SetActive(false); GoodEffectDone() ; });
             }
             else
             {

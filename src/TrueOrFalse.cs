@@ -24,10 +24,9 @@ public class TrueOrFalse : StarsMainGameScript<bool>
 
     public int toAsk = 6;
     /// <summary>
-    /// Starts at -1 because DoAsk increments before each question, so the first question makes it
-    /// 0.
+    /// DoAsk increments before each question, so the first question makes it 1.
     /// </summary>
-    [SerializeField] private int asked = -1;
+    [SerializeField] private int asked = 0;
 
     [System.Serializable]
     public struct CorrectAnswers
@@ -81,7 +80,7 @@ public class TrueOrFalse : StarsMainGameScript<bool>
     private void DoAsk()
     {
         // Counted when a question is asked, not when it is answered. With toAsk 6, the game ends
-        // after the answer to the seventh question (asked reaching 6).
+        // after the answer to the sixth question (asked reaching 6).
         asked++;
 
         RegisterQuestion();
@@ -134,7 +133,7 @@ public class TrueOrFalse : StarsMainGameScript<bool>
 
         Debug.Log("Bad click!");
         _badFXSoundclip.Play();
-        RegisterAnswer(correctAnswers[currentQuestionIndex].trueOrFalse, false);
+        RegisterAnswer(!correctAnswers[currentQuestionIndex].trueOrFalse, false);
 
         // A wrong judgement still moves on: the frame shrinks and the next question, or the end,
         // follows.
@@ -163,7 +162,7 @@ public class TrueOrFalse : StarsMainGameScript<bool>
 
         Debug.Log("Bad click!");
         _badFXSoundclip.Play();
-        RegisterAnswer(correctAnswers[currentQuestionIndex].trueOrFalse, false);
+        RegisterAnswer(!correctAnswers[currentQuestionIndex].trueOrFalse, false);
 
         cadre.transform.DOScale(.001f, .5f).SetEase(Ease.Linear);
 

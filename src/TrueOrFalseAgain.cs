@@ -20,7 +20,7 @@ public class TrueOrFalseAgain : StarsMainGameScript<bool>
     public AudioClip _goodFXClip;
     public AudioClip _badFXClip;
     [SerializeField]
-    int asked = -1;
+    int asked = 0;
 
     public ParticleSystemCleaner goodEffect;
 
@@ -117,7 +117,7 @@ public class TrueOrFalseAgain : StarsMainGameScript<bool>
             {
                 Debug.Log("Bad click!");
                 _badFXSoundclip.Play();
-                RegisterAnswer(trueOrFalse[currentQuestionIndex], false);
+                RegisterAnswer(!trueOrFalse[currentQuestionIndex], false);
                 // A wrong answer skips the particle effect and goes straight to sliding out and
                 // CheckEnd.
                 image.transform.DOMove(new Vector3(image.transform.position.x, -10, image.transform.position.z), moveTime).SetEase(Ease.Linear).OnComplete(CheckEnd);
@@ -133,7 +133,7 @@ public class TrueOrFalseAgain : StarsMainGameScript<bool>
             {
                 Debug.Log("Good click!");
                 _goodFXSoundclip.Play();
-                RegisterAnswer(!trueOrFalse[currentQuestionIndex], true);
+                RegisterAnswer(trueOrFalse[currentQuestionIndex], true);
                 target.transform.DOScale(1.5f, 0.3f).SetEase(Ease.Linear);
                 Instantiate(goodEffect, target.transform.position, Quaternion.identity).ParticleSystemDone += GoodEffectDone;
             }
@@ -162,8 +162,7 @@ public class TrueOrFalseAgain : StarsMainGameScript<bool>
 
     void GoodEffectDone(ParticleSystemEvent target)
     {
-        // Because asked started at -1, the game ends after toAsk + 1 questions, e.g. 7 when toAsk
-        // is 6.
+        // asked is raised when a question is asked, so the game ends after toAsk questions.
         if (asked >= toAsk)
         {
             Debug.Log("END GAME GOOD!");

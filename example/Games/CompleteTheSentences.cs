@@ -6,7 +6,6 @@ namespace Example
     public static partial class Games
     {
         /// Sentence i ends with words[i]; image child 3i is "picture i words[i]", 3i+1 and 3i+2 other words.
-        /// Five sentences for the five rounds: a sentence asked again would show its answer faded out.
         public static void CompleteTheSentences(Scene s)
         {
             string[] texts = { "I play with a", "I drink", "I read a", "I ride a", "I eat an" };

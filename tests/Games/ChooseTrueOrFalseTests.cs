@@ -8,6 +8,6 @@ public class ChooseTrueOrFalseTests
     {
         // True when the last voice names what the picture shows.
         bool True() => Play.LastVoice().EndsWith(Play.Shown("image").Split(' ').Last());
-        Play.WrongThenRight("ChooseTrueOrFalse", () => True() ? "false" : "true", () => True() ? "true" : "false", 6, 6);
+        Play.WrongThenRight("ChooseTrueOrFalse", () => True() ? "false" : "true", () => True() ? "true" : "false", 5, 5);
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Example;
 using Xunit;
 
@@ -11,5 +13,21 @@ public class FindWhatChildrenLikeTests
         string Asked() => Play.LastVoice();
         Play.WrongThenRight("FindWhatChildrenLike", () => Scene.Clickable().Select(g => g.name).First(n => n != Asked() && n != "relisten"),
             Asked, 6, 5, beforeEachRight: () => Assert.Contains(" " + Asked()[0], Play.Shown("child").Substring(7)));
+    }
+
+    [Fact]
+    public async Task ChildAskedAThirdTimeIsAskedAgainInsteadOfFreezing()
+    {
+        // Three children with two liked objects each: the seventh round asks a child a third time.
+        var scene = Play.Start("FindWhatChildrenLike");
+        ((global::FindWhatChildrenLike)scene.Game).toAsk = 7;
+        Task play = Task.Run(() =>
+        {
+            for (int round = 1; round <= 7; round++)
+                Play.Click(Play.LastVoice());
+        });
+        Assert.True(await Task.WhenAny(play, Task.Delay(TimeSpan.FromSeconds(30))) == play, "the game froze");
+        await play;
+        Assert.Equal(7, scene.Stars);
     }
 }

@@ -4,9 +4,9 @@ public class TrueOrFalseTests
 {
     // Statement i is true for even i ("say i ...").
     [Fact]
-    public void WrongJudgementLosesTheFirstStarAndSevenQuestionsEndTheGame()
+    public void WrongJudgementLosesTheFirstStarAndSixQuestionsEndTheGame()
     {
         string Right() => int.Parse(Play.LastVoice().Split(' ')[0]) % 2 == 0 ? "true" : "false";
-        Play.WrongThenRight("TrueOrFalse", () => Right() == "true" ? "false" : "true", Right, 6, 6);
+        Play.WrongThenRight("TrueOrFalse", () => Right() == "true" ? "false" : "true", Right, 5, 5);
     }
 }
