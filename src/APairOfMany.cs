@@ -37,10 +37,10 @@ public class APairOfMany : EduUtils.Interface.StarsMainGameScript<int>
     wordOriginalPosition = word.transform.position;
     imageOriginalPosition = image.transform.position;
     for (int index = 0; index < buttons.Length; ++index)
-      buttons[index].AddComponent<EduUtils.Events.MouseEventSystem>().MouseEvent += new EduUtils.Events.GenericMouseEvent<UnityEngine.GameObject>.MouseDelegate(DoButton);
+      buttons[index].AddComponent<EduUtils.Events.MouseEventSystem>().MouseEvent += DoButton;
     // The randomizer picks child indexes of word; the same index is used for image and for _clips,
     // so all three must hold items in the same order.
-    rndWord = new EduUtils.GameUtil.Randomizer((System.Array) word.children, true);
+    rndWord = new EduUtils.GameUtil.Randomizer(word.children, true);
     // Word and image start off screen (word above at y 7, image below at y -9) and slide in from
     // there on each question.
     word.transform.position = new UnityEngine.Vector3(word.transform.position.x, 7f, word.transform.position.z);
@@ -62,16 +62,16 @@ public class APairOfMany : EduUtils.Interface.StarsMainGameScript<int>
     currentQuestionIndex = rndWord.getRandom();
     word.setCurrentChildIndex(currentQuestionIndex);
     image.setCurrentChildIndex(currentQuestionIndex);
-    word.transform.DOMove(wordOriginalPosition, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear);
+    word.transform.DOMove(wordOriginalPosition, moveTime).SetEase(Ease.Linear);
     // Clicks stay blocked until the image has finished sliding in.
-    image.transform.DOMove(imageOriginalPosition, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear).OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(() => this.canClick = true);
+    image.transform.DOMove(imageOriginalPosition, moveTime).SetEase(Ease.Linear).OnComplete(() => canClick = true);
   }
 
   private void DoButton(UnityEngine.GameObject target, EduUtils.Events.MouseEventType type)
   {
     if (type != EduUtils.Events.MouseEventType.MOUSE_UP || !canClick)
       return;
-    int index = System.Array.IndexOf<UnityEngine.GameObject>(buttons, target);
+    int index = System.Array.IndexOf(buttons, target);
     // Indexes 0 to 6 belong to the first button's group and 7 and up to the second's, so the
     // children must be ordered with the first group first.
     if (index == 0 && currentQuestionIndex <= 6 || index == 1 && currentQuestionIndex >= 7)
@@ -84,9 +84,9 @@ public class APairOfMany : EduUtils.Interface.StarsMainGameScript<int>
       RegisterAnswer(index, true);
       // Hides the other button so only the chosen one stays visible while the word is read.
       buttons[index != 0 ? 0 : 1].SetActive(false);
-      UnityEngine.Object.Instantiate<EduUtils.Visual.ParticleSystemCleaner>(goodEffect, target.transform.position, UnityEngine.Quaternion.identity);
+      Instantiate(goodEffect, target.transform.position, UnityEngine.Quaternion.identity);
       // The round only moves on once the spoken word has finished playing.
-      _soundClips[currentQuestionIndex].Play().SoundComplete += new EduUtils.Sound.AudibleSound.AudibleSoundDelegate(SoundComplet);
+      _soundClips[currentQuestionIndex].Play().SoundComplete += SoundComplet;
     }
     else
     {
@@ -101,8 +101,8 @@ public class APairOfMany : EduUtils.Interface.StarsMainGameScript<int>
   private void SoundComplet(EduUtils.Sound.AudibleSound sound)
   {
     // Sends word and image back off screen before the next question starts or the game ends.
-    word.transform.DOMove(new UnityEngine.Vector3(word.transform.position.x, 7f, word.transform.position.z), moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear);
-    image.transform.DOMove(new UnityEngine.Vector3(image.transform.position.x, -9f, image.transform.position.z), moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear).OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(new DG.Tweening.TweenCallback(CheckEnd));
+    word.transform.DOMove(new UnityEngine.Vector3(word.transform.position.x, 7f, word.transform.position.z), moveTime).SetEase(Ease.Linear);
+    image.transform.DOMove(new UnityEngine.Vector3(image.transform.position.x, -9f, image.transform.position.z), moveTime).SetEase(Ease.Linear).OnComplete(CheckEnd);
   }
 
   private void CheckEnd()

@@ -42,7 +42,7 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
     originalButtonPositions = new UnityEngine.Vector3[buttons.Length];
     for (int index = 0; index < buttons.Length; ++index)
     {
-      buttons[index].gameObject.AddComponent<EduUtils.Events.SequenceMouseEvent>().MouseEvent += new EduUtils.Events.GenericMouseEvent<EduUtils.Visual.ObjectSequence>.MouseDelegate(DoButton);
+      buttons[index].gameObject.AddComponent<EduUtils.Events.SequenceMouseEvent>().MouseEvent += DoButton;
       originalButtonPositions[index] = buttons[index].transform.position;
       // Buttons start below the screen at y -7 and the number above at y 7; both slide back to
       // their scene positions on each question.
@@ -50,11 +50,11 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
     }
     originalNumberPosition = number.transform.position;
     number.transform.position = new UnityEngine.Vector3(number.transform.position.x, 7f, number.transform.position.z);
-    relistenButton.AddComponent<EduUtils.Events.MouseEventSystem>().MouseEvent += new EduUtils.Events.GenericMouseEvent<UnityEngine.GameObject>.MouseDelegate(DoRelisten);
-    rndNumber = new EduUtils.GameUtil.Randomizer((System.Array) number.children, true);
+    relistenButton.AddComponent<EduUtils.Events.MouseEventSystem>().MouseEvent += DoRelisten;
+    rndNumber = new EduUtils.GameUtil.Randomizer(number.children, true);
     // Dot positions are drawn from the first vehicle's elements, so every vehicle in vehicleDots
     // needs at least as many dot elements.
-    rndVehicleDot = new EduUtils.GameUtil.Randomizer((System.Array) vehicleDots[0].elements, true);
+    rndVehicleDot = new EduUtils.GameUtil.Randomizer(vehicleDots[0].elements, true);
     // Picks the starting vehicle; DoAsk flips it before use, so consecutive questions always
     // alternate between vehicles 0 and 1.
     currentVehicleIndex = UnityEngine.Random.Range(0, 2);
@@ -108,14 +108,14 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
         intList.Add(num1);
         buttons[index].setCurrentChildIndex(num1);
       }
-      buttons[index].transform.DOMove(originalButtonPositions[index], moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear);
+      buttons[index].transform.DOMove(originalButtonPositions[index], moveTime).SetEase(Ease.Linear);
     }
-    number.transform.DOMove(originalNumberPosition, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear);
-    vehicle.transform.DOMove(UnityEngine.Vector3.zero, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear).OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(() =>
+    number.transform.DOMove(originalNumberPosition, moveTime).SetEase(Ease.Linear);
+    vehicle.transform.DOMove(UnityEngine.Vector3.zero, moveTime).SetEase(Ease.Linear).OnComplete(() =>
     {
       // The number is spoken only after the vehicle arrives, and clicks open at the same moment.
-      this._soundClips[this.currentNumberIndex].Play();
-      this.canClick = true;
+      _soundClips[currentNumberIndex].Play();
+      canClick = true;
     });
   }
 
@@ -131,7 +131,7 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
   {
     if (type != EduUtils.Events.MouseEventType.MOUSE_UP || !canClick)
       return;
-    int index = System.Array.IndexOf<EduUtils.Visual.ObjectSequence>(buttons, target);
+    int index = System.Array.IndexOf(buttons, target);
     if (index == goodButtonIndex)
     {
       canClick = false;
@@ -145,7 +145,7 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
       }
       // The round moves on when the particle effect reports it has finished, not when a sound
       // ends.
-      UnityEngine.Object.Instantiate<EduUtils.Visual.ParticleSystemCleaner>(goodEffect, target.transform.position, UnityEngine.Quaternion.identity).ParticleSystemDone += new EduUtils.Events.ParticleSystemEvent.ParticlySystemDoneDelegate(GoodEffectDone);
+      Instantiate(goodEffect, target.transform.position, UnityEngine.Quaternion.identity).ParticleSystemDone += GoodEffectDone;
     }
     else
     {
@@ -170,9 +170,9 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
     {
       for (int index = 0; index < buttons.Length; ++index)
         buttons[index].transform.DOMove(new UnityEngine.Vector3(buttons[index].transform.position.x, -7f, buttons[index].transform.position.z), moveTime);
-      number.transform.DOMoveY(7f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear);
+      number.transform.DOMoveY(7f, moveTime).SetEase(Ease.Linear);
       // The vehicle leaves off to the right; the next question is set up only after it has gone.
-      vehicle.transform.DOMoveX(17f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(DG.Tweening.Ease.Linear).OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3, DG.Tweening.Plugins.Options.VectorOptions>>(new DG.Tweening.TweenCallback(DoAsk));
+      vehicle.transform.DOMoveX(17f, moveTime).SetEase(Ease.Linear).OnComplete(DoAsk);
     }
   }
 }

@@ -45,8 +45,8 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
     _badFXSoundclip = _sManager.addSound(_badFXClip, "SFX");
     imageCurrentChildRenderers = new UnityEngine.SpriteRenderer[images.Length];
     for (int index = 0; index < images.Length; ++index)
-      images[index].gameObject.AddComponent<EduUtils.Events.SequenceMouseEvent>().MouseEvent += new EduUtils.Events.GenericMouseEvent<EduUtils.Visual.ObjectSequence>.MouseDelegate(AnswerClicked);
-    rndSentence = new EduUtils.GameUtil.Randomizer((System.Array) sentence.children, true);
+      images[index].gameObject.AddComponent<EduUtils.Events.SequenceMouseEvent>().MouseEvent += AnswerClicked;
+    rndSentence = new EduUtils.GameUtil.Randomizer(sentence.children, true);
     DoAsk();
   }
 
@@ -71,7 +71,7 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
     answers[currentSentenceIndex].setCurrentChildIndex(currentSentenceIndex);
     if (answers[currentSentenceIndex].gameObject.activeSelf)
       answers[currentSentenceIndex].gameObject.SetActive(false);
-    answers[currentSentenceIndex].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>().DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
+    answers[currentSentenceIndex].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>().DOFade(1f, moveTime).SetEase(Ease.Linear);
     // Only three picture slots are filled; images must hold exactly three entries for the offsets
     // below.
     correctImageIndex = UnityEngine.Random.Range(0, 3);
@@ -101,13 +101,13 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
         images[index].setCurrentChildIndex(3 * currentSentenceIndex + num);
       }
       imageCurrentChildRenderers[index] = images[index].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>();
-      imageCurrentChildRenderers[index].DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-      imageCadre[index].DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
+      imageCurrentChildRenderers[index].DOFade(1f, moveTime).SetEase(Ease.Linear);
+      imageCadre[index].DOFade(1f, moveTime).SetEase(Ease.Linear);
     }
-    sentenceCadreRenderers[currentSentenceIndex].DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-    pointRenderers[currentSentenceIndex].DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
+    sentenceCadreRenderers[currentSentenceIndex].DOFade(1f, moveTime).SetEase(Ease.Linear);
+    pointRenderers[currentSentenceIndex].DOFade(1f, moveTime).SetEase(Ease.Linear);
     // Clicks are enabled only when the sentence text has faded in.
-    sentenceCurrentChildRenderer.DOFade(1f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear).OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(() => this.canClick = true);
+    sentenceCurrentChildRenderer.DOFade(1f, moveTime).SetEase(Ease.Linear).OnComplete(() => canClick = true);
   }
 
   private void AnswerClicked(EduUtils.Visual.ObjectSequence target, EduUtils.Events.MouseEventType type)
@@ -115,7 +115,7 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
     // A picture already hidden after a wrong click is ignored if its event still arrives.
     if (type != EduUtils.Events.MouseEventType.MOUSE_UP || !canClick || alreadyClicked.Contains(target))
       return;
-    int index = System.Array.IndexOf<EduUtils.Visual.ObjectSequence>(images, target);
+    int index = System.Array.IndexOf(images, target);
     if (index == correctImageIndex)
     {
       canClick = false;
@@ -124,17 +124,17 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
       RegisterAnswer(index, true);
       // Shows the completed sentence while the other two pictures fade out.
       answers[currentSentenceIndex].gameObject.SetActive(true);
-      UnityEngine.Object.Instantiate<EduUtils.Visual.ParticleSystemCleaner>(goodEffect, target.transform.position, UnityEngine.Quaternion.identity);
+      Instantiate(goodEffect, target.transform.position, UnityEngine.Quaternion.identity);
       for (int index1 = 0; index1 < images.Length; ++index1)
       {
         if (images[index1] != target)
         {
-          imageCurrentChildRenderers[index1].DOFade(0.0f, 0.3f).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-          imageCadre[index1].DOFade(0.0f, 0.3f).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
+          imageCurrentChildRenderers[index1].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
+          imageCadre[index1].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
         }
       }
       // Advancing waits for the sentence audio to finish.
-      _soundClips[currentSentenceIndex].Play().SoundComplete += new EduUtils.Sound.AudibleSound.AudibleSoundDelegate(SoundComplete);
+      _soundClips[currentSentenceIndex].Play().SoundComplete += SoundComplete;
     }
     else
     {
@@ -159,15 +159,15 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
     {
       for (int index = 0; index < images.Length; ++index)
       {
-        imageCurrentChildRenderers[index].DOFade(0.0f, 0.3f).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-        imageCadre[index].DOFade(0.0f, 0.3f).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
+        imageCurrentChildRenderers[index].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
+        imageCadre[index].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
       }
       // Everything fades out and DoAsk runs when the sentence fade ends, so the next question
       // starts from a blank screen.
-      sentenceCadreRenderers[currentSentenceIndex].DOFade(0.0f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-      pointRenderers[currentSentenceIndex].DOFade(0.0f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-      answers[currentSentenceIndex].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>().DOFade(0.0f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear);
-      sentenceCurrentChildRenderer.DOFade(0.0f, moveTime).SetEase<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.Ease.Linear).OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(new DG.Tweening.TweenCallback(DoAsk));
+      sentenceCadreRenderers[currentSentenceIndex].DOFade(0.0f, moveTime).SetEase(Ease.Linear);
+      pointRenderers[currentSentenceIndex].DOFade(0.0f, moveTime).SetEase(Ease.Linear);
+      answers[currentSentenceIndex].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>().DOFade(0.0f, moveTime).SetEase(Ease.Linear);
+      sentenceCurrentChildRenderer.DOFade(0.0f, moveTime).SetEase(Ease.Linear).OnComplete(DoAsk);
     }
   }
 }
