@@ -86,7 +86,7 @@ public class APairOfMany : EduUtils.Interface.StarsMainGameScript<int>
       buttons[index != 0 ? 0 : 1].SetActive(false);
       Instantiate(goodEffect, target.transform.position, UnityEngine.Quaternion.identity);
       // The round only moves on once the spoken word has finished playing.
-      _soundClips[currentQuestionIndex].Play().SoundComplete += SoundComplet;
+      _soundClips[currentQuestionIndex].Play().SoundComplete += SoundComplete;
     }
     else
     {
@@ -98,7 +98,7 @@ public class APairOfMany : EduUtils.Interface.StarsMainGameScript<int>
     }
   }
 
-  private void SoundComplet(EduUtils.Sound.AudibleSound sound)
+  private void SoundComplete(EduUtils.Sound.AudibleSound sound)
   {
     // Sends word and image back off screen before the next question starts or the game ends.
     word.transform.DOMove(new UnityEngine.Vector3(word.transform.position.x, 7f, word.transform.position.z), moveTime).SetEase(Ease.Linear);

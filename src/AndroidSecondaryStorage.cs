@@ -23,19 +23,19 @@ public static class AndroidSecondaryStorage
     {
         // Check so key name has alphanumeric chars and aren't empty.
         // Removes whitespaces and replaces it with "_"
-        string path = name.Trim().Replace(' ', '_');
+        string keyName = name.Trim().Replace(' ', '_');
         // Trim runs before the space swap, so " my key " becomes "my_key". A null name throws in
         // Trim, and an empty or all-space name fails the check.
-        if (!IsAlphanumeric(path))
+        if (!IsAlphanumeric(keyName))
         {
-            throw new System.FormatException("The key name '" + path +
+            throw new System.FormatException("The key name '" + keyName +
                                              "' contains non-alphanumeric characters. It must only contain A-Z, a-z, 0-9.");
         }
 
         // A validated name cannot contain separators or dots, so the file always lands directly in
         // the storage folder.
-        string filePath = Path.Combine(GetStoragePath(), path);
-        string value1 = StringUtils.Base64Encode(value);
+        string filePath = Path.Combine(GetStoragePath(), keyName);
+        string encodedValue = StringUtils.Base64Encode(value);
         // Only IOException is caught here, so other exceptions reach the caller.
         try
         {
@@ -47,7 +47,7 @@ public static class AndroidSecondaryStorage
             }
 
             // Write to the file
-            File.WriteAllText(filePath, value1);
+            File.WriteAllText(filePath, encodedValue);
         }
         catch (IOException ioe)
         {
@@ -60,14 +60,14 @@ public static class AndroidSecondaryStorage
     {
         // Check so key name has alphanumeric chars and aren't empty.
         // Removes whitespaces and replaces it with "_"
-        string path = name.Trim().Replace(' ', '_');
-        if (!IsAlphanumeric(path))
+        string keyName = name.Trim().Replace(' ', '_');
+        if (!IsAlphanumeric(keyName))
         {
-            throw new System.FormatException("The key name '" + path +
+            throw new System.FormatException("The key name '" + keyName +
                                              "' contains non-alphanumeric characters. It must only contain A-Z, a-z, 0-9.");
         }
 
-        string filePath = Path.Combine(GetStoragePath(), path);
+        string filePath = Path.Combine(GetStoragePath(), keyName);
         // A missing file, a read error and invalid Base64 all fall back to defaultValue.
         if (File.Exists(filePath))
         {
@@ -101,14 +101,14 @@ public static class AndroidSecondaryStorage
     {
         // Check so key name has alphanumeric chars and aren't empty.
         // Removes whitespaces and replaces it with "_"
-        string path = name.Trim().Replace(' ', '_');
-        if (!IsAlphanumeric(path))
+        string keyName = name.Trim().Replace(' ', '_');
+        if (!IsAlphanumeric(keyName))
         {
             throw new System.FormatException("The key name '" + name +
                                              "' contains non-alphanumeric characters. It must only contain A-Z, a-z, 0-9.");
         }
 
         // This reports only that the file exists; it does not check that its content decodes.
-        return File.Exists(Path.Combine(GetStoragePath(), path));
+        return File.Exists(Path.Combine(GetStoragePath(), keyName));
     }
 }

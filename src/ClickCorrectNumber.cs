@@ -83,10 +83,10 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
     // Resetting lets the next question draw dot positions from the full set again.
     rndVehicleDot.randomRule.Reset();
     goodButtonIndex = UnityEngine.Random.Range(0, 3);
-    System.Collections.Generic.List<int> intList = new System.Collections.Generic.List<int>();
+    System.Collections.Generic.List<int> usedNumberIndexes = new System.Collections.Generic.List<int>();
     // The correct index is reserved so the wrong buttons always show different numbers from it and
     // from each other.
-    intList.Add(currentNumberIndex);
+    usedNumberIndexes.Add(currentNumberIndex);
     for (int index = 0; index < buttons.Length; ++index)
     {
       if (!buttons[index].gameObject.activeSelf)
@@ -97,16 +97,16 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
       }
       else
       {
-        int num1;
+        int wrongNumberIndex;
         do
         {
           // Uses the same randomizer as the question, so wrong options are drawn from the number
           // children too.
-          num1 = rndNumber.getRandom();
+          wrongNumberIndex = rndNumber.getRandom();
         }
-        while (intList.Contains(num1));
-        intList.Add(num1);
-        buttons[index].setCurrentChildIndex(num1);
+        while (usedNumberIndexes.Contains(wrongNumberIndex));
+        usedNumberIndexes.Add(wrongNumberIndex);
+        buttons[index].setCurrentChildIndex(wrongNumberIndex);
       }
       buttons[index].transform.DOMove(originalButtonPositions[index], moveTime).SetEase(Ease.Linear);
     }
@@ -138,10 +138,10 @@ public class ClickCorrectNumber : EduUtils.Interface.StarsMainGameScript<int>
       UnityEngine.Debug.Log("Good click!");
       _goodFXSoundclip.Play();
       RegisterAnswer(index, true);
-      for (int index1 = 0; index1 < buttons.Length; ++index1)
+      for (int i = 0; i < buttons.Length; ++i)
       {
-        if (buttons[index1] != target)
-          buttons[index1].gameObject.SetActive(false);
+        if (buttons[i] != target)
+          buttons[i].gameObject.SetActive(false);
       }
       // The round moves on when the particle effect reports it has finished, not when a sound
       // ends.

@@ -77,9 +77,9 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
     correctImageIndex = UnityEngine.Random.Range(0, 3);
     // Each sentence owns three consecutive image children: offset 0 is the correct picture, 1 and
     // 2 are distractors. For sentence 2 these are children 6, 7 and 8.
-    System.Collections.Generic.List<int> intList = new System.Collections.Generic.List<int>();
+    System.Collections.Generic.List<int> usedOffsets = new System.Collections.Generic.List<int>();
     // Offset 0 is seeded as taken so distractor draws only produce 1 or 2, each once.
-    intList.Add(0);
+    usedOffsets.Add(0);
     for (int index = 0; index < images.Length; ++index)
     {
       if (!images[index].gameObject.activeSelf)
@@ -90,15 +90,15 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
       }
       else
       {
-        int num;
+        int offset;
         do
         {
           // Range with int bounds excludes the upper bound, so this returns 1 or 2.
-          num = UnityEngine.Random.Range(1, 3);
+          offset = UnityEngine.Random.Range(1, 3);
         }
-        while (intList.Contains(num));
-        intList.Add(num);
-        images[index].setCurrentChildIndex(3 * currentSentenceIndex + num);
+        while (usedOffsets.Contains(offset));
+        usedOffsets.Add(offset);
+        images[index].setCurrentChildIndex(3 * currentSentenceIndex + offset);
       }
       imageCurrentChildRenderers[index] = images[index].CurrentChild.GetComponent<UnityEngine.SpriteRenderer>();
       imageCurrentChildRenderers[index].DOFade(1f, moveTime).SetEase(Ease.Linear);
@@ -125,12 +125,12 @@ public class CompleteTheSentences : EduUtils.Interface.StarsMainGameScript<int>
       // Shows the completed sentence while the other two pictures fade out.
       answers[currentSentenceIndex].gameObject.SetActive(true);
       Instantiate(goodEffect, target.transform.position, UnityEngine.Quaternion.identity);
-      for (int index1 = 0; index1 < images.Length; ++index1)
+      for (int i = 0; i < images.Length; ++i)
       {
-        if (images[index1] != target)
+        if (images[i] != target)
         {
-          imageCurrentChildRenderers[index1].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
-          imageCadre[index1].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
+          imageCurrentChildRenderers[i].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
+          imageCadre[i].DOFade(0.0f, 0.3f).SetEase(Ease.Linear);
         }
       }
       // Advancing waits for the sentence audio to finish.
