@@ -73,8 +73,7 @@ public static class AndroidSecondaryStorage
         {
             try
             {
-                string s = StringUtils.Base64Decode(File.ReadAllText(filePath));
-                return s;
+                return StringUtils.Base64Decode(File.ReadAllText(filePath));
             }
             catch (IOException ioe)
             {

@@ -46,14 +46,13 @@ public class ClickablePageArea : MonoBehaviour
         
         transform.position = rect.center;
 
-        var layer = "layer5";
         // The sprite rect is the area size times 100, matching Sprite.Create's default 100 pixels
         // per unit. A 2 x 1.5 area reads a 200 x 150 pixel region of the texture.
         var sprite = Sprite.Create(Resources.Load<Texture2D>("Draw/rect"),
             new Rect(0, 0, rect.width * 100, rect.height * 100), new Vector2(0.5f, 0.5f));
         _areaRenderer = gameObject.AddComponent<SpriteRenderer>();
         _areaRenderer.sprite = sprite;
-        _areaRenderer.sortingLayerName = layer;
+        _areaRenderer.sortingLayerName = "layer5";
         // Starts fully transparent; only hovering makes it visible.
         _areaRenderer.color = new Vector4(0, 0, 0, 0);
 

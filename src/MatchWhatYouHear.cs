@@ -146,8 +146,7 @@ public class MatchWhatYouHear : StarsMainGameScript<int>
                 }
             }
 
-            GameObject _go = Instantiate(goodEffect, target.transform.position, Quaternion.identity).gameObject;
-            _go.GetComponent<ParticleSystemCleaner>().ParticleSystemDone += GoodEffectDone;
+            Instantiate(goodEffect, target.transform.position, Quaternion.identity).ParticleSystemDone += GoodEffectDone;
 
             return;
         }

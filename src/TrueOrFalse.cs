@@ -125,9 +125,8 @@ public class TrueOrFalse : StarsMainGameScript<bool>
             RegisterAnswer(correctAnswers[currentQuestionIndex].trueOrFalse, true);
 
             target.transform.DOScale(1.5f, .3f).SetEase(Ease.Linear);
-            GameObject _go = Instantiate(goodEffect, target.transform.position, Quaternion.identity).gameObject;
             // The next step waits for the particle effect to finish, not for a fixed delay.
-            _go.GetComponent<ParticleSystemCleaner>().ParticleSystemDone += GoodEffectDone;
+            Instantiate(goodEffect, target.transform.position, Quaternion.identity).ParticleSystemDone += GoodEffectDone;
             return;
         }
 
@@ -155,8 +154,7 @@ public class TrueOrFalse : StarsMainGameScript<bool>
             RegisterAnswer(correctAnswers[currentQuestionIndex].trueOrFalse, true);
 
             target.transform.DOScale(1.5f, .3f).SetEase(Ease.Linear);
-            GameObject _go = Instantiate(goodEffect, target.transform.position, Quaternion.identity).gameObject;
-            _go.GetComponent<ParticleSystemCleaner>().ParticleSystemDone += GoodEffectDone;
+            Instantiate(goodEffect, target.transform.position, Quaternion.identity).ParticleSystemDone += GoodEffectDone;
             return;
         }
 
