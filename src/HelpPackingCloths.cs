@@ -104,8 +104,8 @@ public class HelpPackingCloths : StarsMainGameScript<int>
 	    // Picks which cloth slot holds the right answer.
 	    goodCloth = rndCloth.getRandom( false );
 	    int bad;
-	    List<int> goodAnswers = new List<int>();
-	    goodAnswers.Add( currentGoodClothIndex );
+	    List<int> usedClothIndexes = new List<int>();
+	    usedClothIndexes.Add( currentGoodClothIndex );
 	    for (int i = 0; i < cloths.Length; i++)
 	    {
 		    if (!cloths[i].gameObject.activeSelf)
@@ -134,8 +134,8 @@ public class HelpPackingCloths : StarsMainGameScript<int>
 			    do
 			    {
 				    bad = currentChildIndex == 0 ? rndBadBoyCloth.getRandom( false ) : rndBadGirlCloth.getRandom( false );
-			    } while (goodAnswers.Contains( bad ));
-			    goodAnswers.Add( bad );
+			    } while (usedClothIndexes.Contains( bad ));
+			    usedClothIndexes.Add( bad );
 			    cloths[i].setCurrentChildIndex( bad );
 		    }
 	    }

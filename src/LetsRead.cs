@@ -100,12 +100,12 @@ public class LetsRead : StarsMainGameScript<int>
 	    correctAnswerIndex = Random.Range( 0, 3 );
 	    int bad;
 	    int badQ;
-	    List<int> goodAnswers = new List<int>();
-	    List<int> goodQuestions = new List<int>();
-	    goodQuestions.Add( currentQuestionIndex );
+	    List<int> usedOffsets = new List<int>();
+	    List<int> usedQuestionIndexes = new List<int>();
+	    usedQuestionIndexes.Add( currentQuestionIndex );
 	    // Seeds the list with 0 so the loop below can only draw 1 and 2; with two wrong slots each
 	    // value is taken once.
-	    goodAnswers.Add( 0 );
+	    usedOffsets.Add( 0 );
 	    for (int i = 0; i < 3; i++)
 	    {
 		    if (!imageParents[i].gameObject.activeSelf)
@@ -122,16 +122,16 @@ public class LetsRead : StarsMainGameScript<int>
 			    do
 			    {
 				    bad = Random.Range( 1, 3 );
-			    } while (goodAnswers.Contains( bad ));
-			    goodAnswers.Add( bad );
+			    } while (usedOffsets.Contains( bad ));
+			    usedOffsets.Add( bad );
 			    do
 			    {
 				    // Wrong pictures come from the question set, excluding the current item and
 				    // any wrong pick already shown this round.
 				    badQ = rndBadQuestion.getRandom( false );
-			    } while (goodQuestions.Contains( badQ ));
+			    } while (usedQuestionIndexes.Contains( badQ ));
 
-			    goodQuestions.Add( badQ );
+			    usedQuestionIndexes.Add( badQ );
 			    answers[i].setCurrentChildIndex( badQ );
 		    }
 
