@@ -54,7 +54,7 @@ public class ClickablePageArea : MonoBehaviour
         _areaRenderer.sprite = sprite;
         _areaRenderer.sortingLayerName = "layer5";
         // Starts fully transparent; only hovering makes it visible.
-        _areaRenderer.color = new Vector4(0, 0, 0, 0);
+        _areaRenderer.color = Vector4.zero;
 
         var collider = gameObject.AddComponent<BoxCollider2D>();
         var renderBounds = _areaRenderer.bounds.size;
