@@ -4,8 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -78,6 +76,29 @@ namespace DG.Tweening
         }
     }
 
+    /// Tweens a value from what getter reads when the tween starts to endValue.
+    internal sealed class ValueTweener<T> : Tweener
+    {
+        private readonly Func<T> getter;
+        private readonly Action<T> setter;
+        private readonly T endValue;
+        private readonly Func<T, T, float, T> interpolate;
+        private T startValue;
+
+        internal ValueTweener(UnityEngine.Object target, Func<T> getter, Action<T> setter, T endValue, Func<T, T, float, T> interpolate)
+        {
+            this.target = target;
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+            this.interpolate = interpolate;
+        }
+
+        protected override void Begin() => startValue = getter();
+
+        protected override void Apply(float t, bool end) => setter(end ? endValue : interpolate(startValue, endValue, t));
+    }
+
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
@@ -95,21 +116,21 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration) =>
-            TweenManager.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.position, v => target.position = v, endValue, Lerp), duration);
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
+            TweenManager.Add(new ValueTweener<Vector3>(target, () => target.position, v => target.position = v, endValue, Lerp), duration);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveX(this Transform target, float endValue, float duration) =>
-            TweenManager.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.position,
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration) =>
+            TweenManager.Add(new ValueTweener<Vector3>(target, () => target.position,
                 v => target.position = new Vector3(v.x, target.position.y, target.position.z), new Vector3(endValue, 0, 0), Lerp), duration);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration) =>
-            TweenManager.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.position,
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration) =>
+            TweenManager.Add(new ValueTweener<Vector3>(target, () => target.position,
                 v => target.position = new Vector3(target.position.x, v.y, target.position.z), new Vector3(0, endValue, 0), Lerp), duration);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration) =>
-            TweenManager.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.localScale, v => target.localScale = v, endValue, Lerp), duration);
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
+            TweenManager.Add(new ValueTweener<Vector3>(target, () => target.localScale, v => target.localScale = v, endValue, Lerp), duration);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, float endValue, float duration) =>
+        public static Tweener DOScale(this Transform target, float endValue, float duration) =>
             target.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10,
@@ -117,8 +138,8 @@ namespace DG.Tweening
             TweenManager.Add(new Shaker { target = target, transform = target, strength = strength, fadeOut = fadeOut }, duration);
 
         /// Fades the alpha alone; the colour's other channels stay as they are.
-        public static TweenerCore<Color, Color, ColorOptions> DOFade(this SpriteRenderer target, float endValue, float duration) =>
-            TweenManager.Add(new TweenerCore<Color, Color, ColorOptions>(target, () => target.color,
+        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
+            TweenManager.Add(new ValueTweener<Color>(target, () => target.color,
                 c => target.color = new Color(target.color.r, target.color.g, target.color.b, c.a), new Color(0, 0, 0, endValue),
                 (a, b, t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t)), duration);
 
@@ -164,36 +185,4 @@ namespace DG.Tweening
             }
         }
     }
-}
-
-namespace DG.Tweening.Core
-{
-    public sealed class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
-    {
-        private readonly Func<T1> getter;
-        private readonly Action<T1> setter;
-        private readonly T2 endValue;
-        private readonly Func<T1, T2, float, T1> interpolate;
-        private T1 startValue;
-
-        internal TweenerCore(UnityEngine.Object target, Func<T1> getter, Action<T1> setter, T2 endValue, Func<T1, T2, float, T1> interpolate)
-        {
-            this.target = target;
-            this.getter = getter;
-            this.setter = setter;
-            this.endValue = endValue;
-            this.interpolate = interpolate;
-        }
-
-        protected override void Begin() => startValue = getter();
-
-        protected override void Apply(float t, bool end) => setter(end ? (T1)(object)endValue : interpolate(startValue, endValue, t));
-    }
-}
-
-namespace DG.Tweening.Plugins.Options
-{
-    public struct VectorOptions { }
-
-    public struct ColorOptions { }
 }
